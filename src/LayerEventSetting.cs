@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LayerEventSetting
+{
+    public int layerID;
+
+    /// <summary>
+    /// Every negative layer ID collapses to -1.
+    /// </summary>
+    public int GetLayerID()
+    {
+        int id = layerID;
+        if (id < 0){
+            return -1;
+        }
+        return id;
+    }
+}
