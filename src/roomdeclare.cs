@@ -30,7 +30,9 @@ void Start()
       roomclr= Color.yellow;
     }
     else{
-      Destroy(GetComponent<roomdeclare>());
+      // Disabled as well, so the deferred Destroy leaves no Update to spread the failed roll.
+      Destroy(this);
+      enabled = false;
     }
   }
 
@@ -43,7 +45,7 @@ void Update()
 {
   checkneighbors();
   // Each cell spreads for one frame only. Cells added at line 133 spread on the next frame.
-  Destroy(GetComponent<roomdeclare>());
+  Destroy(this);
 }
 
 void checkneighbors(){
