@@ -47,7 +47,7 @@ public static class Scenes
 
     static Sprite Blank() => Sprite.Create(new Texture2D(16, 16), new Rect(0, 0, 16, 16), new Vector2(0.5f, 0.5f), 16);
 
-    static T Text<T>(string name, GameObject parent) where T : Behaviour, new() => Make(name, parent).AddComponent<T>();
+    static T Child<T>(string name, GameObject parent) where T : Behaviour, new() => Make(name, parent).AddComponent<T>();
 
     static void Build(int level)
     {
@@ -79,8 +79,8 @@ public static class Scenes
             simplesearch ai = e.AddComponent<simplesearch>();
             ai.enabled = false;
             ai.xpgain = 25;
-            ai.name = Text<Text>("name", e);
-            ai.health = Text<Slider>("health", e);
+            ai.name = Child<Text>("name", e);
+            ai.health = Child<Slider>("health", e);
         }
         Make("torchlight").AddComponent<Light2D>();
 
@@ -113,16 +113,16 @@ public static class Scenes
         wg.tol_create = 7;
         wg.max_smooth_attempts = 2;
         wg.debug_ui = debug.AddComponent<Canvas>();
-        wg.status = Text<Text>("status", debug);
-        wg.cellc = Text<Text>("open_cells", debug);
-        wg.roomc = Text<Text>("rooms", debug);
-        wg.roomc1 = Text<Text>("room_1", debug);
-        wg.roomc2 = Text<Text>("room_2", debug);
-        wg.roomc3 = Text<Text>("room_3", debug);
-        wg.roomc4 = Text<Text>("room_4", debug);
-        wg.traderstatus = Text<Text>("trader", debug);
-        wg.enemyspawns = Text<Text>("enemy_spawns", debug);
-        wg.scenespawns = Text<Text>("scene_spawns", debug);
+        wg.status = Child<Text>("status", debug);
+        wg.cellc = Child<Text>("open_cells", debug);
+        wg.roomc = Child<Text>("rooms", debug);
+        wg.roomc1 = Child<Text>("room_1", debug);
+        wg.roomc2 = Child<Text>("room_2", debug);
+        wg.roomc3 = Child<Text>("room_3", debug);
+        wg.roomc4 = Child<Text>("room_4", debug);
+        wg.traderstatus = Child<Text>("trader", debug);
+        wg.enemyspawns = Child<Text>("enemy_spawns", debug);
+        wg.scenespawns = Child<Text>("scene_spawns", debug);
         wg.gg = gg;
         wg.gtq = gtq;
         wg.lc = cycle;
@@ -145,14 +145,14 @@ public static class Scenes
     {
         GameObject ui = Make("_mainUI");
         ui.AddComponent<SceneStay>();
-        Text<Image>("ui_health", ui).sprite = Blank();
-        Text<Slider>("mana", ui);
-        Text<Slider>("xpbar", ui);
-        Text<Text>("lvl-var", ui);
-        Text<Text>("currentspell", ui);
-        Text<Text>("floor", ui);
-        Text<Canvas>("selection", ui);
-        Text<Canvas>("demoend_ui", ui).enabled = false;
+        Child<Image>("ui_health", ui).sprite = Blank();
+        Child<Slider>("mana", ui);
+        Child<Slider>("xpbar", ui);
+        Child<Text>("lvl-var", ui);
+        Child<Text>("currentspell", ui);
+        Child<Text>("floor", ui);
+        Child<Canvas>("selection", ui);
+        Child<Canvas>("demoend_ui", ui).enabled = false;
     }
 
     static GameObject BuildPlayer()
