@@ -122,14 +122,15 @@ public class WorldGenerator : MonoBehaviour
         }
     }
     /// <summary>
-    /// Returns a value in 2 to w-3 (Random.Range with ints excludes the upper bound), so widening
-    /// by searchdist stays clear of the grid edge on the low side. Example: w = 80 gives 2 to 77.
+    /// Returns a value in 2 to w-3, or 2 to h-3 when vertical (Random.Range with ints excludes the
+    /// upper bound), so widening by searchdist stays clear of the grid edge on the low side.
+    /// Example: w = 80 gives 2 to 77.
     /// </summary>
-    int randomint()
+    int randomint(bool vertical)
     {
         int width = gg.w - 2;
-        int height = gg.h;
-        int rndx = UnityEngine.Random.Range(2, width);
+        int height = gg.h - 2;
+        int rndx = UnityEngine.Random.Range(2, vertical ? height : width);
         return rndx;
     }
     /// <summary>
@@ -159,9 +160,9 @@ public class WorldGenerator : MonoBehaviour
         for (int i = 0; i < complexity; i++)
         {
             Vector2 rndpos;
-            rs = randomint();
+            rs = randomint(true);
             rndpos.y = rs;
-            rs = randomint();
+            rs = randomint(false);
             rndpos.x = rs;
             changecell(rndpos);
         }

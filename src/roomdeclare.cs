@@ -49,6 +49,8 @@ void Update()
 }
 
 void checkneighbors(){
+ comrades=0;
+ conversion=0;
 
  bool right = checkcell(spos.x+1,spos.y,1);
  bool left = checkcell(spos.x-1,spos.y,1);
@@ -77,9 +79,6 @@ public int comrades, conversion, dcount;
 
 bool checkcell(float x, float y, int path){
   if(path==1){
-    comrades=0;
-    conversion=0;
-
       // Anything outside 0 to 78 on either axis counts as a wall.
       if(x>=0 && y>=0 && x<79 && y< 79){
           GameObject qry = GameObject.Find("x"+x+"y"+y);

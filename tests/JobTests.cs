@@ -53,6 +53,20 @@ public class JobTests
         Camera cam = Camera.main;
         Assert.Equal((Vector2)GameObject.Find("player").transform.position, (Vector2)cam.transform.position);
         Assert.Equal(3.5f, cam.orthographicSize);
+
+        // A room cell with more comrades takes over the next cell of another room.
+        GameObject taker = GameObject.Find("x2y0"), taken = GameObject.Find("x1y0");
+        GameObject.Find("x3y0").GetComponent<SpriteRenderer>().color = Color.cyan;
+        taker.AddComponent<roomdeclare>().roomclr = Color.cyan;
+        taken.AddComponent<roomdeclare>().roomclr = Color.blue;
+        Host.Frame();
+        Assert.Equal(Color.cyan, taken.GetComponent<SpriteRenderer>().color);
+
+        // A grid wider than it is tall is carved inside its rows.
+        Scenes.Start(7);
+        Play.Generator.gg.w = 100;
+        Host.Frame();
+        Assert.NotNull(GameObject.Find("player"));
     }
 
     [Fact]
