@@ -322,8 +322,11 @@ public class WorldGenerator : MonoBehaviour
         {
             status.text = "Debug_Reroll Enabled. Regenerating";
             lc.time = .25f;
-            Destroy(GameObject.Find("_player"));
-            Destroy(GameObject.Find("_mainUI"));
+            if (level == 1)
+            {
+                Destroy(GameObject.Find("_player"));
+                Destroy(GameObject.Find("_mainUI"));
+            }
             gg.destroygrid();
         }
         else

@@ -80,7 +80,20 @@ public class JobTests
         Assert.NotSame(ui, GameObject.Find("_mainUI"));
         Assert.Null(GameObject.Find("player"));
         Assert.True(Scenes.Generate());
-        Assert.NotNull(GameObject.Find("player"));
+        GameObject player = GameObject.Find("player");
+        Assert.NotNull(player);
+
+        // On a later floor the player and main UI are kept.
+        GameObject.Find("exit").SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Host.Frame();
+        generator = GameObject.Find("_Generator");
+        ui = GameObject.Find("_mainUI");
+        Play.Generator.debug_reroll = true;
+        for (int i = 0; i < 1000 && GameObject.Find("_Generator") == generator; i++) Host.Frame();
+        Assert.NotSame(generator, GameObject.Find("_Generator"));
+        Assert.Same(player, GameObject.Find("player"));
+        Assert.Same(ui, GameObject.Find("_mainUI"));
+        Assert.True(Scenes.Generate());
     }
 
     [Fact]
