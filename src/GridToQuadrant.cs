@@ -62,9 +62,8 @@ public class GridToQuadrant : MonoBehaviour
                     tile.transform.parent = a4.transform;
                     quadrant4 += 1;
                 }
-                // The border is fixed at 50, so it matches the centre line only when w and h are
-                // 100. These tiles end up under brdr, even if a quadrant already took them.
-                if (i == 50 || j == 50){
+                // The border is the centre line, column w/2 and row h/2, that no quadrant takes.
+                if (i == (w / 2) || j == (h / 2)){
                     GameObject tile = GameObject.Find("x" + i.ToString() + "y" + j.ToString());
                     tile.GetComponent<SpriteRenderer>().color = Color.black;
                     tile.transform.parent = brdr.transform;
