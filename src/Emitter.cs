@@ -40,7 +40,7 @@ public class Emitter : MonoBehaviour
     {
         // Time.deltaTime returns the fixed step inside FixedUpdate.
         Vector2 newpos = Vector2.MoveTowards(this.transform.position, target, ps.speed * Time.deltaTime);
-        this.transform.position = newpos;
+        this.transform.position = new Vector3(newpos.x, newpos.y, this.transform.position.z);
         Vector2 curpos = this.transform.position;
         // Beam particles do not shrink and are removed on arrival. Other particles keep shrinking
         // even after they reach the target.

@@ -31,7 +31,7 @@ public class Fluid : MonoBehaviour
     void FixedUpdate()
     {
         Vector2 newpos = Vector2.MoveTowards(this.transform.position, target, ps.speed * Time.deltaTime);
-        this.transform.position = newpos;
+        this.transform.position = new Vector3(newpos.x, newpos.y, this.transform.position.z);
         Vector2 curpos = this.transform.position;
 
         size.x -= 0.01f;

@@ -27,7 +27,7 @@ public class Projectile : MonoBehaviour
         //world coords for projectile travel
         
         Vector2 newpos = Vector2.MoveTowards(this.transform.position, target, ps.speed * Time.deltaTime);
-        this.transform.position = newpos;
+        this.transform.position = new Vector3(newpos.x, newpos.y, this.transform.position.z);
         if ((Vector2)this.transform.position == target)
         {
             Destroy(this.gameObject);
