@@ -90,7 +90,7 @@ public class simplesearch : MonoBehaviour
             }
 
             health.value = hp;
-            if (hp <= 0)
+            if (hp <= 0 && trigger == false)
             {
                 plyrscrpt.receivexp(xpgain);
                         
@@ -147,9 +147,10 @@ public class simplesearch : MonoBehaviour
         float calc = hp - (damage / 100 * this_ai.armor);
         hp = calc;
         health.value = hp;
-        if (hp <= 0)
+        if (hp <= 0 && trigger == false)
         {
             plyrscrpt.receivexp(xpgain);
+            trigger = true;
             Destroy(gameObject);                      
         }
         // The effect is still set after a killing blow. Destroy only takes place at the end of the
