@@ -16,6 +16,6 @@ public class DebugLight : MonoBehaviour
 
         if (Camera.main == null) return Vector2.zero;
 
-        return (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        return Camera.main.ScreenToWorldPoint(Input.mousePosition);
     }
 }

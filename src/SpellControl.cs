@@ -90,7 +90,7 @@ public class SpellControl : MonoBehaviour
 
                     if (spell_selection.type == 1)
                     {
-                        GameObject fireball = (GameObject)Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
+                        GameObject fireball = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
                         fireball.name = spell_selection.name;
                         fireball.AddComponent<Projectile>().startinfo(spell_selection, mouse_pos);
                     }
@@ -99,7 +99,7 @@ public class SpellControl : MonoBehaviour
                     {
                         // Type 3 spawns the prefab with no movement component added, so it stays
                         // where it was spawned.
-                        GameObject fireball = (GameObject)Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
+                        GameObject fireball = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
                     }
                 }
             }
@@ -120,7 +120,7 @@ public class SpellControl : MonoBehaviour
                         Vector2 newpos = transform.position;
                         // newpos is computed but the spawn uses transform.position.
                         newpos.x -= 0.25f;
-                        GameObject fireball = (GameObject)Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
+                        GameObject fireball = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
                         fireball.name = spell_selection.name;
                         fireball.AddComponent<Emitter>().startinfo(spell_selection, mouse_pos);
                     }
@@ -129,7 +129,7 @@ public class SpellControl : MonoBehaviour
                     {
                         Vector2 newpos = transform.position;
                         newpos.x -= 0.25f;
-                        GameObject fireball = (GameObject)Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
+                        GameObject fireball = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
                         fireball.name = spell_selection.name;
                         fireball.AddComponent<Fluid>().startinfo(spell_selection, mouse_pos);
                     }
@@ -178,7 +178,7 @@ public class SpellControl : MonoBehaviour
     /// </summary>
     void updatestaff(player_spell chc )
     {
-        string checkname = chc.name.ToString();
+        string checkname = chc.name;
 
         if (checkname.Contains("Fire"))
         {

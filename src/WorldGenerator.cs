@@ -210,7 +210,7 @@ public class WorldGenerator : MonoBehaviour
 
         if (level == 1)
         {
-            GameObject _mch = (GameObject)Instantiate(player, spawnpos, Quaternion.identity);
+            GameObject _mch = Instantiate(player, spawnpos, Quaternion.identity);
             _mch.name = "_player";
             _mch.AddComponent<SceneStay>();
         }
@@ -223,7 +223,7 @@ public class WorldGenerator : MonoBehaviour
         }
         // The exit is searched from the opposite corner, so it tends to sit far from the spawn.
         exitspawn();
-        GameObject fc = (GameObject)Instantiate(exit, exitpos, Quaternion.identity);
+        GameObject fc = Instantiate(exit, exitpos, Quaternion.identity);
         fc.name = "exit";
         Debug.Log("creating collisions");
         for (int i = 0; i <= gg.h; i++)

@@ -18,7 +18,7 @@ public class lightroll : MonoBehaviour
         if (Random.Range(0, 100) > rollrate)
         {
             findside();
-            GameObject tmp = (GameObject)Instantiate(torch, wpos, Quaternion.identity);
+            GameObject tmp = Instantiate(torch, wpos, Quaternion.identity);
             // The torch template may be inactive in the scene, so each copy is switched on.
             tmp.active = true;
             tmp.transform.parent = gameObject.transform.parent;

@@ -70,7 +70,7 @@ public class simplesearch : MonoBehaviour
         Vector3 TargetToMove = new Vector3(lastseenlocation.x, lastseenlocation.y, 0);
 
         if (eyeson == true){
-            Vector2 mydir =(Vector2)TargetToMove-(Vector2)transform.position;
+            Vector2 mydir =TargetToMove-transform.position;
             Vector3.RotateTowards(transform.forward, mydir, Time.deltaTime, 0.0f); 
         }
         
