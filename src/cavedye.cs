@@ -67,8 +67,8 @@ public class cavedye : MonoBehaviour
         checkcell(spos.x, spos.y - 1, 1);
         // Adds this cell's count of newly dyed neighbours to the generator's running total used
         // for the size check.
-        mstr.GetComponent<WorldGenerator>().infected_cell_count = mstr.GetComponent<WorldGenerator>().infected_cell_count + infected_cell_count;
-        mstr.GetComponent<WorldGenerator>().null_cell_count = mstr.GetComponent<WorldGenerator>().null_cell_count + wall_cell_count;
+        mstr.infected_cell_count = mstr.infected_cell_count + infected_cell_count;
+        mstr.null_cell_count = mstr.null_cell_count + wall_cell_count;
         mstr.active_dyes--;
         Destroy(self);
     }
