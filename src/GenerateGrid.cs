@@ -32,7 +32,6 @@ public class GenerateGrid : MonoBehaviour
 
     void generategrid()
     {
-        GameObject obj = cube1;
         for (row = 0; row <= h; row++)
         {
             pos.y = row;
@@ -41,9 +40,9 @@ public class GenerateGrid : MonoBehaviour
                 pos.x = column;
                 // This renames the prefab asset itself. The clone's name is copied from it on the
                 // next line.
-                obj.name = "x" + column.ToString() + "y" + row.ToString();
-                GameObject newobj = Instantiate(obj, pos, Quaternion.identity);
-                newobj.name = obj.name;
+                cube1.name = "x" + column.ToString() + "y" + row.ToString();
+                GameObject newobj = Instantiate(cube1, pos, Quaternion.identity);
+                newobj.name = cube1.name;
                 newobj.transform.SetParent(parent.transform);
                 newobj.GetComponent<SpriteRenderer>().color = Color.black;
                 cellcount += 1;                

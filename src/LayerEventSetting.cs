@@ -10,10 +10,9 @@ public class LayerEventSetting
     /// </summary>
     public int GetLayerID()
     {
-        int id = layerID;
-        if (id < 0){
+        if (layerID < 0){
             return -1;
         }
-        return id;
+        return layerID;
     }
 }

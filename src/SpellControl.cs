@@ -99,7 +99,7 @@ public class SpellControl : MonoBehaviour
                     {
                         // Type 3 spawns the prefab with no movement component added, so it stays
                         // where it was spawned.
-                        GameObject fireball = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
+                        Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
                     }
                 }
             }

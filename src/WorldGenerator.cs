@@ -130,8 +130,7 @@ public class WorldGenerator : MonoBehaviour
     {
         int width = gg.w - 2;
         int height = gg.h - 2;
-        int rndx = UnityEngine.Random.Range(2, vertical ? height : width);
-        return rndx;
+        return UnityEngine.Random.Range(2, vertical ? height : width);
     }
     /// <summary>
     /// Lowercase start is called explicitly, not by Unity, so generation runs only when something

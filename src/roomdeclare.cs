@@ -115,7 +115,6 @@ bool checkcell(float x, float y, int path){
 }
 
 int randomint(int a, int b){
-  int val = Random.Range(a,b);
-  return val;
+  return Random.Range(a,b);
 }
 }

@@ -144,8 +144,7 @@ public class simplesearch : MonoBehaviour
 
     public void damage(float damage, int effect){
         // Damage is scaled by armor, so 50 damage against armor 0.5 takes 0.25 hp.
-        float calc = hp - (damage / 100 * this_ai.armor);
-        hp = calc;
+        hp = hp - (damage / 100 * this_ai.armor);
         health.value = hp;
         if (hp <= 0 && trigger == false)
         {
