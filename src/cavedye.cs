@@ -74,15 +74,15 @@ public class cavedye : MonoBehaviour
     }
 
     /// <summary>
-    /// cellopen is true for black cells, so a cell walled left and right but open above and below
-    /// (or the reverse) is a corridor and marks a room boundary.
+    /// cellsolid is true for black (wall) cells, so a cell walled left and right but open above and
+    /// below (or the reverse) is a corridor and marks a room boundary.
     /// </summary>
     void checkpathway()
     {
-        bool left = cellopen(spos.x - 1, spos.y);
-        bool right = cellopen(spos.x + 1, spos.y);
-        bool up = cellopen(spos.x, spos.y + 1);
-        bool down = cellopen(spos.x, spos.y - 1);
+        bool left = cellsolid(spos.x - 1, spos.y);
+        bool right = cellsolid(spos.x + 1, spos.y);
+        bool up = cellsolid(spos.x, spos.y + 1);
+        bool down = cellsolid(spos.x, spos.y - 1);
         if (left == true)
         {
             if (right == true)
@@ -133,7 +133,7 @@ public class cavedye : MonoBehaviour
         }
     }
 
-    bool cellopen(float x, float y)
+    bool cellsolid(float x, float y)
     {
         GameObject check = GameObject.Find("x" + x.ToString() + "y" + y.ToString());
         if (check.GetComponent<SpriteRenderer>().color == Color.black)
