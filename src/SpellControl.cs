@@ -90,9 +90,9 @@ public class SpellControl : MonoBehaviour
 
                     if (spell_selection.type == 1)
                     {
-                        GameObject fireball = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
-                        fireball.name = spell_selection.name;
-                        fireball.AddComponent<Projectile>().startinfo(spell_selection, mouse_pos);
+                        GameObject spellobj = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
+                        spellobj.name = spell_selection.name;
+                        spellobj.AddComponent<Projectile>().startinfo(spell_selection, mouse_pos);
                     }
 
                     if (spell_selection.type == 3)
@@ -120,18 +120,18 @@ public class SpellControl : MonoBehaviour
                         Vector2 newpos = transform.position;
                         // newpos is computed but the spawn uses transform.position.
                         newpos.x -= 0.25f;
-                        GameObject fireball = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
-                        fireball.name = spell_selection.name;
-                        fireball.AddComponent<Emitter>().startinfo(spell_selection, mouse_pos);
+                        GameObject spellobj = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
+                        spellobj.name = spell_selection.name;
+                        spellobj.AddComponent<Emitter>().startinfo(spell_selection, mouse_pos);
                     }
 
                     if (spell_selection.type == 4)
                     {
                         Vector2 newpos = transform.position;
                         newpos.x -= 0.25f;
-                        GameObject fireball = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
-                        fireball.name = spell_selection.name;
-                        fireball.AddComponent<Fluid>().startinfo(spell_selection, mouse_pos);
+                        GameObject spellobj = Instantiate(spell_selection.proj, transform.position, Quaternion.identity);
+                        spellobj.name = spell_selection.name;
+                        spellobj.AddComponent<Fluid>().startinfo(spell_selection, mouse_pos);
                     }
                 }
             }

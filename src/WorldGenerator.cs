@@ -222,8 +222,8 @@ public class WorldGenerator : MonoBehaviour
         }
         // The exit is searched from the opposite corner, so it tends to sit far from the spawn.
         exitspawn();
-        GameObject fc = Instantiate(exit, exitpos, Quaternion.identity);
-        fc.name = "exit";
+        GameObject exitobj = Instantiate(exit, exitpos, Quaternion.identity);
+        exitobj.name = "exit";
         Debug.Log("creating collisions");
         for (int i = 0; i <= gg.h; i++)
         {

@@ -18,16 +18,16 @@ public class lightroll : MonoBehaviour
         if (Random.Range(0, 100) > rollrate)
         {
             findside();
-            GameObject tmp = Instantiate(torch, wpos, Quaternion.identity);
+            GameObject newtorch = Instantiate(torch, wpos, Quaternion.identity);
             // The torch template may be inactive in the scene, so each copy is switched on.
-            tmp.active = true;
-            tmp.transform.parent = gameObject.transform.parent;
-            FunkyCode.Light2D location = tmp.GetComponent<FunkyCode.Light2D>();
-            location.color = new Color32(255, 128, 0, 25);
-            location.lightStrength = 0.3f;
-            location.falloff = .5f;
-            location.whenInsideCollider = FunkyCode.Light2D.WhenInsideCollider.Ignore;
-            FunkyCode.LightFlicker lightflick = location.gameObject.AddComponent<FunkyCode.LightFlicker>();
+            newtorch.active = true;
+            newtorch.transform.parent = gameObject.transform.parent;
+            FunkyCode.Light2D light = newtorch.GetComponent<FunkyCode.Light2D>();
+            light.color = new Color32(255, 128, 0, 25);
+            light.lightStrength = 0.3f;
+            light.falloff = .5f;
+            light.whenInsideCollider = FunkyCode.Light2D.WhenInsideCollider.Ignore;
+            FunkyCode.LightFlicker lightflick = light.gameObject.AddComponent<FunkyCode.LightFlicker>();
             lightflick.flickersPerSecond = 10;
             lightflick.flickerRangeMin = 0.15f;
             lightflick.flickerRangeMax = 0.30f;

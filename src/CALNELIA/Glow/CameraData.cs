@@ -15,7 +15,7 @@ namespace CALNELIA.Glow
         internal int height = 2;
         internal float aspect = 1.0f;
         internal Matrix4x4 worldToCameraMatrix = Matrix4x4.identity;
-        internal TextureDimension overweriteDimension = TextureDimension.Tex2D;
+        internal TextureDimension overwriteDimension = TextureDimension.Tex2D;
         internal int overwriteVolumeDepth = 1;
     }
 }
