@@ -44,7 +44,7 @@ GetComponent<SpriteRenderer>().color=roomclr;
 void Update()
 {
   checkneighbors();
-  // Each cell spreads for one frame only. Cells added at line 133 spread on the next frame.
+  // Each cell spreads for one frame only. Cells that checkcell adds spread on the next frame.
   Destroy(this);
 }
 
